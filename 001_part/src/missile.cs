@@ -1,0 +1,101 @@
+/*
+ * Moves a missile to the main camera's ray hit point. On hitting one of the tags enemy1 to enemy5,
+ * it sends callRotate to each listed enemy within the 100-unit frndrange of the struck one.
+ * Hitting terrain removes the missile and spawns an explosion.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class missile : MonoBehaviour
+{
+	public float speed;
+
+	public GameObject explossion;
+
+	public int range;
+
+	public object contact;
+
+	public GameObject[] enemy;
+
+	public string[] Etag;
+
+	public float frndDistance;
+
+	public float frndrange;
+
+	public missile()
+	{
+		speed = 1f;
+		range = 1000;
+		Etag = new string[5] { "enemy1", "enemy2", "enemy3", "enemy4", "enemy5" };
+		frndrange = 100f;
+	}
+
+	public virtual void Start()
+	{
+		var hitInfo = default(RaycastHit);
+		Vector3 startPos;
+		startPos = transform.position;
+		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hitInfo, range))
+		{
+			contact = hitInfo.point;
+			Debug.DrawLine(startPos, (Vector3)contact, Color.yellow);
+		}
+		int lastIndex = 4;
+		for (int i = 0; i <= lastIndex; i++)
+		{
+			// Slot i holds the object named enemy(i+1), which matches tag Etag[i] in the collision
+			// handler.
+			enemy[i] = GameObject.Find("enemy" + (i + 1));
+		}
+	}
+
+	public virtual void Update()
+	{
+		transform.position = Vector3.Lerp(transform.position, (Vector3)contact, speed);
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		if (collision.gameObject.tag == "terrain")
+		{
+			// Destroy is deferred to the end of the frame, so startexplosion still spawns at the
+			// missile's current position.
+			Destroy(gameObject);
+			startexplosion();
+		}
+		GameObject hitObject = null;
+		int lastIndex = enemy.Length - 1;
+		for (int i = 0; i <= lastIndex; i++)
+		{
+			if (collision.gameObject.tag == Etag[i])
+			{
+				Destroy(gameObject);
+				hitObject = enemy[i];
+				Debug.Log("hitedObject" + hitObject);
+			}
+		}
+		if (hitObject == null)
+		{
+			return;
+		}
+		int lastFriendIndex = enemy.Length - 1;
+		for (int j = 0; j <= lastFriendIndex; j++)
+		{
+			frndDistance = Vector3.Distance(hitObject.transform.position, enemy[j].transform.position);
+			Debug.Log("distance" + frndDistance);
+			// With frndrange 100, an enemy 80 units from the struck one is alerted.
+			if (!(frndDistance >= frndrange))
+			{
+				GameObject.Find("enemy" + (j + 1)).SendMessage("callRotate");
+			}
+		}
+	}
+
+	public virtual void startexplosion()
+	{
+		Instantiate(explossion, transform.position, transform.rotation);
+	}
+}

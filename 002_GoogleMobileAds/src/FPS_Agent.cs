@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FPS_Agent : FPS_PlayerControlled {
+	
+	
+	
+}//FPS_Agent

@@ -1,0 +1,6 @@
+using UnityEngine;
+public class FPS_CameraHandler : FPS_Auxiliary {
+	
+	
+	
+}//FPS_CameraHandler

@@ -1,0 +1,6 @@
+using UnityEngine;
+public class FPS_Gun : FPS_Auxiliary {
+	
+	
+	
+}//FPS_Gun

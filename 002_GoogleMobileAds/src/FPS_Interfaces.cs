@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FPS_Interfaces : MonoBehaviour {
+	
+	
+	
+}//FPS_Interfaces

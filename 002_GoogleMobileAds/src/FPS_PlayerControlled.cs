@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class FPS_PlayerControlled : FPS_Auxiliary {
+	
+}//FPS_PlayerControlled

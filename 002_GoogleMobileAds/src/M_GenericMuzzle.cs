@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class M_GenericMuzzle : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
