@@ -5,3 +5,7 @@ public class FPS_Interfaces : MonoBehaviour {
 	
 	
 }//FPS_Interfaces
+
+public interface I_Shoot {
+	void Shoot();
+}//I_Shoot

@@ -58,6 +58,7 @@ public class Gun_Regular : MonoBehaviour {
 				//Show the bullet and its effect
 				if(weaponInfo.bullet != null){
 					tBullTrans = S_ObjectSpawner<Transform,M_GenericBullet>.SpawnObject(weaponInfo.bullet,weaponInfo.camObj.position,weaponInfo.camObj.rotation);
+					S_ObjectSpawner<Transform,M_GenericBullet>.GetSavedComp(tBullTrans).Shoot();
 				}
 				if(weaponInfo.muzzleFlash != null){
 					tBullTrans = S_ObjectSpawner<Transform>.SpawnObject(weaponInfo.muzzleFlash, weaponInfo.muzzleObj.position, weaponInfo.muzzleObj.rotation);

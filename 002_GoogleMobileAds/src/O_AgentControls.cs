@@ -30,6 +30,9 @@ public class O_AgentControls{
 		weaponControls.Init(info);
 		motor = info.agent.GetComponent<M_CharacterMotor>();
 		camComp = info.agent.GetComponentInChildren<M_GenericCamera>();
+		info.agent.OnInputMovementVector += InputMovementVector;
+		info.agent.OnInputRotationVector += InputRotationVector;
+		info.agent.OnEventControllerColliderHit += OnControllerColliderHit;
 		// On iPhone or Android the type is always forced to Mobile, even when Computer was picked
 		// by hand.
 		if(controlType == ControlType.AutoSelect) {

@@ -513,8 +513,8 @@ public class Btn_SwitchWeapon : MonoBehaviour
     }
 
 
-    private GameObject crosshairTexture;
-    private GameObject crosshairTextureSmall;
-    private GameObject gunCamera;
+    public GameObject crosshairTexture;
+    public GameObject crosshairTextureSmall;
+    public GameObject gunCamera;
     private bool smallView = true;
 }
