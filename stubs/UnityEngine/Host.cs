@@ -81,7 +81,7 @@ namespace UnityEngine
 				string level = pendingLevel;
 				pendingLevel = null;
 				foreach (GameObject go in objects.ToArray())
-					if (!go.destroyed && !go.transform.root.gameObject.keepOnLoad && go.transform.parent == null) Cloner.DestroyNow(go);
+					if (!go.destroyed && !go.transform.root.gameObject.keepOnLoad && !go.prefab && go.transform.parent == null) Cloner.DestroyNow(go);
 				LoadScene(level);
 				int index = scenes.FindIndex(s => s.Key == level);
 				foreach (MonoBehaviour m in Live<MonoBehaviour>()) Messages.Call(m, "OnLevelWasLoaded", index, true);
@@ -171,7 +171,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != null && t != stop && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object v = Clone(f.GetValue(from), map);
 					if (v != Keep) f.SetValue(to, v);
 				}
