@@ -58,7 +58,6 @@ namespace UnityEngine
 			Input.BeginFrame();
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			Starts();
 			Send("FixedUpdate");
 			Physics.Pass();
@@ -117,7 +116,7 @@ namespace UnityEngine
 			platform = RuntimePlatform.WindowsPlayer;
 			screenWidth = 1920; screenHeight = 1080;
 			deltaTime = 1f / 60f;
-			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Screen.lockCursor = false;
 			PlayerPrefs.values.Clear();
 			Physics.touching.Clear();

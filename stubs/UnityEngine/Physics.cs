@@ -120,15 +120,14 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		public float mass = 1;
-		public void AddForce(Vector3 force) { velocity += force / mass; }
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force / mass; }
 	}
 
 	public class WheelCollider : Collider
 	{
-		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f;
+		public float motorTorque;
 		public float rpm { get; private set; }
-		internal void Turn(float dt) { rpm += (motorTorque - Math.Sign(rpm) * brakeTorque) * dt; }
+		internal void Turn(float dt) { rpm += motorTorque * dt; }
 	}
 
 	public struct RaycastHit

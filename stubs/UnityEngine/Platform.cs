@@ -11,7 +11,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time, deltaTime, timeScale = 1;
-		public static int frameCount;
 	}
 
 	public static class Screen
