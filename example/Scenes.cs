@@ -335,6 +335,9 @@ static class Scenes
 		launcher.enabled = false;
 		Enemy("Enemy1", V(-40, .5f, -10), V(-68.8f, .5f, -10), lazer);
 		Enemy("Enemy2", V(-40, .5f, 0), V(-70, .5f, -8.8f), lazer);
+		// The five that the missile finds by name, in a row behind the player, enemy5 straight behind.
+		for (int i = 1; i <= 5; i++)
+			Enemy("enemy" + i, V(5 * i - 25, .5f, -30), V(-68.8f, .5f, -10 - 1.2f * i), lazer);
 
 		var group = Prefab("Group1", "Untagged", typeof(part001::DestroyAST));
 		Box("Trooper", V(0, 1, 0), V(1, 2, 1), group.transform);
@@ -392,6 +395,7 @@ static class Scenes
 		ac.fireBtn = Pad("Fire", gui, .88f, .2f, 1.5f).collider;
 		ac.switchWeaponsBtn = Pad("SwitchWeapon", gui, .88f, .45f, 1.5f).collider;
 
+		Box("Ladder", V(0, 3, 5), V(2, 6, .5f));
 		var car = Box("Vehicle", V(10, 1, 10), V(2, 1, 4)).AddComponent<M_VehicleMotor>();
 		car.frontWheels = new[] { Wheel(car, "WheelFL", -1, 1.5f), Wheel(car, "WheelFR", 1, 1.5f) };
 		car.backWheels = new[] { Wheel(car, "WheelBL", -1, -1.5f), Wheel(car, "WheelBR", 1, -1.5f) };

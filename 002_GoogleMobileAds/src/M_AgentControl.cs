@@ -139,6 +139,7 @@ public class M_AgentControl : MonoBehaviour
                         joystickGraphic.position = guiCam.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,50));
 
                         joystickGraphic.gameObject.SetActive(true);
+                        joystickGraphic.gameObject.renderer.enabled = true;
                     }
 
                     if (hit.collider == jumpBtn && finger_jumpBtn == 1111){

@@ -36,14 +36,16 @@ public class O_CharacterMotor {
 	
 	public void Update () {
 		Vector3 velocity = inputMoveDirection * movement.maxForwardSpeed;
+		// Every agent sets inputMoveDirection; brought back into the body's axes, z is forward.
+		Vector3 local = Quaternion.Inverse(tr.rotation) * inputMoveDirection;
 		
 		if(waterControls.inWater){
 			// Swims where the camera looks, strafes along the body's right, and does not sink.
-			velocity = (waterControls.CamTrans.forward * actualInputMoveDirection.z + tr.right * actualInputMoveDirection.x) * waterControls.swimSpeed;
+			velocity = (waterControls.CamTrans.forward * local.z + tr.right * local.x) * waterControls.swimSpeed;
 			verticalSpeed = 0;
 		} else if(ladder.onLadder){
 			// CamRot is the negated pitch: zero or below (looking level or up) climbs, above descends.
-			verticalSpeed = (ladder.CamRot > 0 ? -1 : 1) * ladder.climbSpeed * actualInputMoveDirection.z;
+			verticalSpeed = (ladder.CamRot > 0 ? -1 : 1) * ladder.climbSpeed * local.z;
 			velocity.y = verticalSpeed;
 		} else {
 			if(controller.isGrounded){

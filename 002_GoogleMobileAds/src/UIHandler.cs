@@ -494,7 +494,7 @@ public class Btn_SwitchWeapon : MonoBehaviour
             crosshairTexture.SetActive(false);
             crosshairTextureSmall.SetActive(true);
             gunCamera.SetActive(true);
-            Camera.main.fieldOfView = 20f;
+            Camera.main.fieldOfView = 60f;
         }
         Debug.Log("fdfdfdfdffdfdfdfdf");
     }

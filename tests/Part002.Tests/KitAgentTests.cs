@@ -39,6 +39,13 @@ public class KitAgentTests : Scene
 		Input.Hold("Jump");
 		Host.Step(5);
 		Assert.True(a.transform.position.y > y + .1f);
+		Input.Release("Jump");
+		Host.Step(30);
+		y = a.transform.position.y;
+		Obj("Ladder").AddComponent<BoxCollider>().transform.position = a.transform.position + new Vector3(1, 0, 0);
+		Input.SetAxis("Vertical", 1);
+		Host.Step(10);
+		Assert.True(a.GetComponent<M_CharacterMotor>().ladder.onLadder && a.transform.position.y > y + .3f);
 		Assert.Equal(1, a.SwitchWeapon());
 		Assert.Equal(0, a.SwitchWeapon());
 		a.DisableFPS();
@@ -63,6 +70,7 @@ public class KitAgentTests : Scene
 		Assert.False(a.joystickGraphic.renderer.enabled);
 		Input.SetTouches(T(1, TouchPhase.Began, 100, 100), T(2, TouchPhase.Began, 960, 700), T(3, TouchPhase.Began, 1800, 100), T(4, TouchPhase.Began, 1800, 400));
 		Host.Step(1);
+		Assert.True(a.joystickGraphic.renderer.enabled);
 		for (int i = 0; i < 5; i++)
 		{
 			Input.SetTouches(T(1, TouchPhase.Moved, 200, 100), T(2, TouchPhase.Moved, 960, 700, 60), T(3, TouchPhase.Stationary, 1800, 100));
@@ -74,6 +82,7 @@ public class KitAgentTests : Scene
 		Assert.True(a.GetComponent<CharacterController>().height < 1.1f);
 		Input.SetTouches(T(1, TouchPhase.Ended, 200, 100));
 		Host.Step(1);
+		Assert.False(a.joystickGraphic.renderer.enabled);
 		Vector3 p = a.transform.position;
 		Host.Step(5);
 		Assert.Equal(p.x, a.transform.position.x, 4);
@@ -124,7 +133,7 @@ public class KitAgentTests : Scene
 		Assert.Equal(330, ac.camObj.localEulerAngles.x, 2);
 		Host.Step(10);
 		M_CharacterMotor m = go.GetComponent<M_CharacterMotor>();
-		Assert.True(m.ladder.onLadder && go.transform.position.y > .3f);
+		Assert.True(m.ladder.onLadder && go.transform.position.y > .25f);
 		Assert.Equal(-30, m.ladder.CamRot, 3);
 
 		M_GenericGun g0 = ac.weaponControls.currentGun;

@@ -199,6 +199,7 @@ public class KitWeaponTests : Scene
 		Tap(0, TouchPhase.Began, 2);
 		Assert.False(sw.crosshairTexture.activeSelf);
 		Assert.True(sw.crosshairTextureSmall.activeSelf && sw.gunCamera.activeSelf);
+		Assert.Equal(60f, Camera.main.fieldOfView);
 	}
 
 	[Fact]
