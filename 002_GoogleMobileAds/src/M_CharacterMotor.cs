@@ -94,12 +94,4 @@ public class M_CharacterMotor : MonoBehaviour {
 		motor.Update();
 	}//Update
 	
-	void FixedUpdate () {
-		motor.FixedUpdate();
-	}//FixedUpdate
-	
-	void OnControllerColliderHit (ControllerColliderHit hit) {
-		motor.OnControllerColliderHit(hit);
-	}//OnControllerColliderHit
-	
 }//M_CharacterMotor
