@@ -312,7 +312,7 @@ static class Scenes
 	{
 		var explosion = Prefab("Explosion", "Untagged", typeof(ParticleSystem), typeof(part001::DestroyAST));
 		var bullet = Body(Prefab("Bullet", "bullet", typeof(part001::Bullet), typeof(part001::DestroyAST))).GetComponent<part001::Bullet>();
-		bullet.Enemy = new GameObject[2];
+		bullet.Enemy = new GameObject[21];
 		bullet.explossion = explosion;
 		var missile = Body(Prefab("Missile", "missile", typeof(part001::missile), typeof(part001::DestroyAST))).GetComponent<part001::missile>();
 		missile.enemy = new GameObject[5];

@@ -49,6 +49,8 @@ public class Bullet : MonoBehaviour
 		var hitInfo = default(RaycastHit);
 		Vector3 startPos;
 		startPos = transform.position;
+		// With nothing hit within range, the bullet flies to the ray's far end.
+		contact = Camera.main.transform.position + Camera.main.transform.forward * range;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hitInfo, range))
 		{
 			contact = hitInfo.point;
@@ -78,7 +80,7 @@ public class Bullet : MonoBehaviour
 			Destroy(gameObject);
 		}
 		GameObject hitObject = null;
-		int lastIndex = Enemy.Length - 1;
+		int lastIndex = Etag.Length - 1;
 		for (int i = 0; i <= lastIndex; i++)
 		{
 			if (collision.gameObject.tag == Etag[i])
@@ -97,6 +99,11 @@ public class Bullet : MonoBehaviour
 		int lastFriendIndex = Enemy.Length - 1;
 		for (int j = 0; j <= lastFriendIndex; j++)
 		{
+			// A slot whose enemy was not found, or is gone, is passed over.
+			if (Enemy[j] == null)
+			{
+				continue;
+			}
 			frndDistance = Vector3.Distance(hitObject.transform.position, Enemy[j].transform.position);
 			// The test is strictly closer than frndrange. A comrade 25 units away is alerted and
 			// one at 30 is not, while the struck enemy, at distance zero, is alerted too.

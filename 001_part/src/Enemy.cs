@@ -104,10 +104,9 @@ public class Enemy : MonoBehaviour
 		{
 			animation.wrapMode = WrapMode.Once;
 			animation.Play("Daying_on_back", PlayMode.StopAll);
-			// Stopping the repeat here ends the turning and walking after death. The reset of die
-			// keeps this branch from running again.
+			// Stopping the repeat here ends the turning and walking after death, and die stays set
+			// so that no later alert starts it again.
 			CancelInvoke("callForAttack");
-			die = false;
 		}
 	}
 
@@ -124,7 +123,11 @@ public class Enemy : MonoBehaviour
 
 	public virtual void callRotate()
 	{
-		InvokeRepeating("callForAttack", 0.01f, 0.01f);
+		// One repeat at a time, and none for a dead enemy.
+		if (!die && !IsInvoking("callForAttack"))
+		{
+			InvokeRepeating("callForAttack", 0.01f, 0.01f);
+		}
 	}
 
 	public virtual void callForAttack()

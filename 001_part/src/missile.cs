@@ -38,6 +38,8 @@ public class missile : MonoBehaviour
 		var hitInfo = default(RaycastHit);
 		Vector3 startPos;
 		startPos = transform.position;
+		// With nothing hit within range, the missile flies to the ray's far end.
+		contact = Camera.main.transform.position + Camera.main.transform.forward * range;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hitInfo, range))
 		{
 			contact = hitInfo.point;
@@ -84,6 +86,11 @@ public class missile : MonoBehaviour
 		int lastFriendIndex = enemy.Length - 1;
 		for (int j = 0; j <= lastFriendIndex; j++)
 		{
+			// A slot whose enemy was not found, or is gone, is passed over.
+			if (enemy[j] == null)
+			{
+				continue;
+			}
 			frndDistance = Vector3.Distance(hitObject.transform.position, enemy[j].transform.position);
 			Debug.Log("distance" + frndDistance);
 			// With frndrange 100, an enemy 80 units from the struck one is alerted.

@@ -38,8 +38,8 @@ public class FightTests : Scene
 	public void BulletFliesToTheAimAndAlertsTheEnemiesNearTheStruckOne()
 	{
 		Bullet.hit = false;
-		Transform cam = Rig();
-		Enemy[] e = Pair(25);
+		Transform cam = Rig(21); // as many slots as Start fills; with no Enemy2, its slot stays empty
+		Enemy[] e = { Foe("Enemy1", V(0, 0, 20)), Foe("Enemy3", V(25, 0, 20)) };
 		Box("ground", V(0, -10, 0), "ground", 10);
 		cam.rotation = Quaternion.Euler(90, 0, 0);
 		Fire();
@@ -53,6 +53,10 @@ public class FightTests : Scene
 		Host.Step(2);
 		Assert.Null(GameObject.Find("bullet(Clone)"));
 		Assert.True(Bullet.hit && e[0].IsInvoking(Attack) && e[1].IsInvoking(Attack));
+		cam.rotation = Quaternion.Euler(-90, 0, 0); // nothing within range
+		Fire();
+		Host.Step();
+		Assert.Equal(1000, GameObject.Find("bullet(Clone)").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -70,7 +74,9 @@ public class FightTests : Scene
 	public void MissileAlertsTheEnemiesWithin100AndExplodesOnTerrain()
 	{
 		Transform cam = Rig();
-		Enemy[] e = { Foe("enemy1", V(0, 0, 20)), Foe("enemy2", V(80, 0, 20)), Foe("enemy3", V(0, 100, 20)), Foe("enemy4", V(-200, 0, 20)), Foe("enemy5", V(200, 0, 20)) };
+		Enemy[] e = { Foe("enemy1", V(0, 0, 20)), Foe("enemy2", V(80, 0, 20)), Foe("enemy3", V(0, 100, 20)), Foe("enemy4", V(-200, 0, 20)), Foe("enemy5", V(50, 0, 20)) };
+		Object.Destroy(e[3].gameObject); // gone before the missile starts: its slot stays empty
+		Host.Step();
 		GameObject m = Host.Prefab("missile");
 		m.AddComponent<BoxCollider>();
 		m.AddComponent<Rigidbody>();
@@ -80,7 +86,7 @@ public class FightTests : Scene
 		Object.Instantiate(m);
 		Host.Step(3);
 		Assert.Null(GameObject.Find("missile(Clone)"));
-		Assert.Equal(new[] { true, true, false, false, false }, e.Select(f => f.IsInvoking(Attack)));
+		Assert.Equal(new[] { true, true, false, false, true }, e.Select(f => f && f.IsInvoking(Attack)));
 		Assert.Null(GameObject.Find("boom(Clone)"));
 		Box("terrain", V(0, -10, 0), "terrain", 10);
 		cam.rotation = Quaternion.Euler(90, 0, 0);
@@ -88,6 +94,10 @@ public class FightTests : Scene
 		Host.Step(3);
 		Assert.Null(GameObject.Find("missile(Clone)"));
 		Assert.Equal(V(0, -5, 0), GameObject.Find("boom(Clone)").transform.position);
+		cam.rotation = Quaternion.Euler(-90, 0, 0); // nothing within range
+		Object.Instantiate(m);
+		Host.Step(2);
+		Assert.Equal(1000, GameObject.Find("missile(Clone)").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -101,7 +111,11 @@ public class FightTests : Scene
 		e.SendMessage("callRotate");
 		Host.Step();
 		Assert.True(e.animation.IsPlaying("Walking"));
-		Host.Step(130);
+		e.SendMessage("callRotate"); // a second alert adds no second repeat
+		float z = e.transform.position.z;
+		Host.Step(12);
+		Assert.Equal(z - 1, e.transform.position.z, 3); // 5 a second
+		Host.Step(118);
 		Assert.Equal(V(0, 0, 10), e.transform.position);
 		Assert.True(e.animation.IsPlaying("Fire_standing"));
 		Assert.InRange(Vector3.Dot(e.transform.forward, Vector3.back), .9f, 1);
@@ -147,6 +161,8 @@ public class FightTests : Scene
 			Host.Step(2);
 		}
 		Assert.True(e.animation.IsPlaying(Death));
+		Assert.False(e.IsInvoking(Attack));
+		e.SendMessage("callRotate"); // the dead stay down
 		Assert.False(e.IsInvoking(Attack));
 	}
 
