@@ -21,12 +21,19 @@ public class FPS_Weapons : FPS_Root {
 	}//AddWeapon
 	
 	public static void RemoveWeapon (Weapon weapon) {
+		int at = weaponList.IndexOf(weapon);
 		weaponList.Remove(weapon);
+		// The current position follows its weapon, and goes to the first when it falls off the end.
+		if(at >= 0 && at < currentWeaponIndex){
+			currentWeaponIndex--;
+		}//if
+		if(currentWeaponIndex >= weaponList.Count){
+			currentWeaponIndex = 0;
+		}//if
 	}//RemoveWeapon
 	
 	/// <summary>
-	/// This is a position in weaponList, not a Weapon.index value; removing weapons can leave it
-	/// past the end.
+	/// This is a position in weaponList, not a Weapon.index value.
 	/// </summary>
 	static int currentWeaponIndex = 0;
 	static int i;

@@ -218,8 +218,8 @@ public class M_Agent_Regular : MonoBehaviour
 		
 		public void Rotate (float yRot)
 		{
-			// Input is tripled before clamping, so yRot 2 moves the pitch by 6 degrees.
-			rotationY += yRot * 3;
+			// Input is applied one to one, so yRot 2 moves the pitch by 2 degrees.
+			rotationY += yRot;
 			rotationY = Mathf.Clamp(rotationY, minMaxRotation.x, minMaxRotation.y);	// set min and max rotation for camera 1 = down  2 = up
 			
 			camObj.localEulerAngles = new Vector3(-rotationY, 0, 0);
@@ -244,9 +244,7 @@ public class M_Agent_Regular : MonoBehaviour
 			if (minMaxRotation != Vector2.zero)
 			{
 				rotationY += yRot;
-				// The lower bound is twice minMaxRotation.x. For example, a minimum of -45 allows
-				// turning to -90.
-				rotationY = Mathf.Clamp(rotationY, minMaxRotation.x * 2, minMaxRotation.y);
+				rotationY = Mathf.Clamp(rotationY, minMaxRotation.x, minMaxRotation.y);
 				thisTrans.localEulerAngles = new Vector3(0, rotationY, 0);
 			}
 			else

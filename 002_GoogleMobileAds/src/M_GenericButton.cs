@@ -58,13 +58,16 @@ public class M_GenericButton : MonoBehaviour
 
     public virtual void DisableBtn (){
         btnInfo.isEnabled = false;
-        // meshRend is dereferenced without a check here, unlike the switch methods below.
-        btnInfo.meshRend.enabled = false;
+        if (btnInfo.meshRend != null){
+            btnInfo.meshRend.enabled = false;
+        }
     }
 
     public virtual void EnableBtn (){
         btnInfo.isEnabled = true;
-        btnInfo.meshRend.enabled = true;
+        if (btnInfo.meshRend != null){
+            btnInfo.meshRend.enabled = true;
+        }
     }
 
     public virtual void OnKeyboardDown (){

@@ -34,7 +34,7 @@ public class M_ParticleDamage : MonoBehaviour {
 			particles[counter].SetActive(false);
 		}
 		particles[counter].transform.position = hitInfo.point;
-		particles[counter].transform.eulerAngles = hitInfo.normal;
+		particles[counter].transform.rotation = Quaternion.LookRotation(hitInfo.normal);
 		particles[counter].SetActive(true);
 		counter++;	
 	}

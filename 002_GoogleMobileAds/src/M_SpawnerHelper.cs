@@ -15,6 +15,8 @@ public class M_SpawnerHelper : MonoBehaviour {
 				obj.name = "M_SpawnerHelper";
 				helperComp = obj.AddComponent<M_SpawnerHelper>();
 				DontDestroyOnLoad(obj);
+			} else {
+				helperComp = obj.GetComponent<M_SpawnerHelper>();
 			}
 		}
 		return helperComp;

@@ -64,8 +64,8 @@ public class M_VehicleMotor : MonoBehaviour {
 	void ApplyMotorTorque(Wheel[] wheels){
 		foreach(Wheel wheel in wheels){
 			wheel.wheel.motorTorque = vehicleControls.motorTorque;
-			// The wheel mesh pitch is set straight from the collider's rpm every step.
-			wheel.trans.localEulerAngles = new Vector3(wheel.wheel.rpm,0,0);
+			// The wheel mesh turns by the collider's rpm over the step.
+			wheel.trans.Rotate(wheel.wheel.rpm / 60 * 360 * Time.deltaTime,0,0);
 		}
 	}
 

@@ -42,7 +42,7 @@ public class S_ObjectSpawner<T> where T : Component {
 			// For an unknown name, builds a one-copy pool, then recurses once and now takes the
 			// known-name branch.
 			MakeList (obj, 1);
-			return SpawnObject(obj);
+			return ReturnObj(obj);
 		}
 	}
 	/// <summary>
@@ -141,7 +141,7 @@ public class S_ObjectSpawner<T, S> where T : Component where S: Component {
 			return (T)spawnedObjs[obj.name].Next();
 		}else{
 			MakeList (obj, 1);
-			return SpawnObject(obj);
+			return ReturnObj(obj);
 		}
 	}
 	public static void MakeList(T obj, int howMany){

@@ -144,6 +144,12 @@ public class KitAgentTests : Scene
 
 		pb.SwitchToComputerControlled();
 		Assert.False(pb.btnInfo.meshRend.enabled);
+		M_GenericButton bare = Obj("Bare").AddComponent<M_GenericButton>(); // no renderer
+		bare.Reset();
+		bare.EnableBtn();
+		Assert.True(bare.btnInfo.isEnabled);
+		bare.DisableBtn();
+		Assert.False(bare.btnInfo.isEnabled);
 		O_Modifier got = null;
 		a.OnModify += x => got = x;
 		O_CharContModifier mod = new O_CharContModifier();
@@ -220,11 +226,11 @@ public class KitAgentTests : Scene
 		car.frontWheels = new[] { w[0], w[1] };
 		car.backWheels = new[] { w[2], w[3] };
 		Host.Step(3);
-		Assert.Equal(20, w[1].trans.localEulerAngles.x, 2);
+		Assert.Equal(3, w[1].trans.localEulerAngles.x, 2); // 0, 10 and 20 rpm, 6 degrees a second each
 		Assert.True(w[2].wheel.motorTorque == 0 && w[3].wheel.rpm == 0);
 		car.vehicleControls.driveAxle = M_VehicleMotor.VehicleControls.DriveAxle.FourWheel;
 		Host.Step(2);
-		Assert.Equal(10, w[3].trans.localEulerAngles.x, 2);
+		Assert.Equal(1, w[3].trans.localEulerAngles.x, 2);
 	}
 
 	[Fact]

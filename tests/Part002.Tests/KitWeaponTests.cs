@@ -3,6 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+/// <summary>Notes where its object stood when it was last enabled.</summary>
+public class EnabledAt : MonoBehaviour
+{
+	public Vector3 at;
+	void OnEnable() { at = transform.position; }
+}
+
 public class KitWeaponTests : Scene
 {
 	Camera gui;
@@ -222,6 +229,10 @@ public class KitWeaponTests : Scene
 		Host.Step(40);
 		Assert.Equal("Pistol", FPS_Weapons.GetCurrentWeapon().name);
 		Assert.True(pistol.gameObject.activeSelf);
+		FPS_Weapons.ForceSwitchWeapon(1);
+		Object.Destroy(pistol.gameObject); // a weapon before the current one goes
+		Host.Step(1);
+		Assert.Equal("Rifle", FPS_Weapons.GetCurrentWeapon().name);
 	}
 
 	[Fact] // J25
@@ -331,7 +342,9 @@ public class KitWeaponTests : Scene
 		Host.RegisterScene("Next", () => { });
 		Transform shot = Host.Prefab("Shot").transform;
 		shot.gameObject.AddComponent<M_GenericBullet>();
+		shot.gameObject.AddComponent<EnabledAt>();
 		Transform a = S_ObjectSpawner<Transform, M_GenericBullet>.SpawnObject(shot, Vector3.one, Quaternion.identity);
+		Assert.Equal(Vector3.one, a.GetComponent<EnabledAt>().at); // placed before it wakes
 		Transform b = S_ObjectSpawner<Transform, M_GenericBullet>.SpawnObject(shot);
 		Assert.NotSame(a, b);
 		Assert.Equal(Vector3.one, a.position);
@@ -357,6 +370,9 @@ public class KitWeaponTests : Scene
 		Object.Destroy(a.gameObject);
 		Host.Step(1);
 		Assert.True((bool)S_ObjectSpawner<Transform>.SpawnObject(puff));
+		Transform dust = Host.Prefab("Dust").transform;
+		dust.gameObject.AddComponent<EnabledAt>();
+		Assert.Equal(Vector3.one, S_ObjectSpawner<Transform>.SpawnObject(dust, Vector3.one, Quaternion.identity).GetComponent<EnabledAt>().at);
 
 		O_ObjectSpawner<M_Surface> pool = new O_ObjectSpawner<M_Surface>(puff, 1);
 		Transform first = pool.GetTransform();

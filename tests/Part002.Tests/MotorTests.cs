@@ -113,7 +113,13 @@ public class MotorTests : Scene
 		Input.SetAxis("Mouse Y", 1);
 		Host.Step(2);
 		Assert.Equal(0.5f, player.forward.x, 3); // 15 degrees a frame, unlimited
-		Assert.Equal(Mathf.Sin(60 * Mathf.Deg2Rad), cam.forward.y, 3); // 45 a frame, held at 60 up
+		Assert.Equal(0.5f, cam.forward.y, 3); // 15 a frame too, one to one
+		Host.Step(3);
+		Assert.Equal(Mathf.Sin(60 * Mathf.Deg2Rad), cam.forward.y, 3); // held at 60 up
+		agent.rotatePlayerInfo.minMaxRotation = new Vector2(-20, 20);
+		Input.SetAxis("Mouse X", -1);
+		Host.Step(3);
+		Assert.Equal(Mathf.Sin(-20 * Mathf.Deg2Rad), player.forward.x, 3); // held at the lower limit
 	}
 
 	[Fact]
