@@ -40,15 +40,10 @@ public class Bullet : MonoBehaviour
 		frndrange = 30f;
 	}
 
-	static Bullet()
-	{
-	}
-
 	public virtual void Start()
 	{
-		var hitInfo = default(RaycastHit);
-		Vector3 startPos;
-		startPos = transform.position;
+		RaycastHit hitInfo;
+		Vector3 startPos = transform.position;
 		// With nothing hit within range, the bullet flies to the ray's far end.
 		contact = Camera.main.transform.position + Camera.main.transform.forward * range;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hitInfo, range))
@@ -56,8 +51,7 @@ public class Bullet : MonoBehaviour
 			contact = hitInfo.point;
 			Debug.DrawLine(startPos, (Vector3)contact, Color.yellow);
 		}
-		int lastIndex = 20;
-		for (int i = 0; i <= lastIndex; i++)
+		for (int i = 0; i < 21; i++)
 		{
 			if (GameObject.Find("Enemy" + (i + 1)) != null)
 			{
@@ -80,8 +74,7 @@ public class Bullet : MonoBehaviour
 			Destroy(gameObject);
 		}
 		GameObject hitObject = null;
-		int lastIndex = Etag.Length - 1;
-		for (int i = 0; i <= lastIndex; i++)
+		for (int i = 0; i < Etag.Length; i++)
 		{
 			if (collision.gameObject.tag == Etag[i])
 			{
@@ -96,8 +89,7 @@ public class Bullet : MonoBehaviour
 		{
 			return;
 		}
-		int lastFriendIndex = Enemy.Length - 1;
-		for (int j = 0; j <= lastFriendIndex; j++)
+		for (int j = 0; j < Enemy.Length; j++)
 		{
 			// A slot whose enemy was not found, or is gone, is passed over.
 			if (Enemy[j] == null)
@@ -107,7 +99,7 @@ public class Bullet : MonoBehaviour
 			frndDistance = Vector3.Distance(hitObject.transform.position, Enemy[j].transform.position);
 			// The test is strictly closer than frndrange. A comrade 25 units away is alerted and
 			// one at 30 is not, while the struck enemy, at distance zero, is alerted too.
-			if (!(frndDistance >= frndrange))
+			if (frndDistance < frndrange)
 			{
 				GameObject.Find("Enemy" + (j + 1)).SendMessage("callRotate");
 				hit = true;

@@ -69,8 +69,7 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-		target = gameObject.transform;
+		target = GameObject.FindGameObjectWithTag("Player").transform;
 		getIntial = ME.rotation;
 	}
 
@@ -90,7 +89,6 @@ public class Enemy : MonoBehaviour
 
 	public virtual void attack()
 	{
-		bool expected = true;
 		transform.position = Vector3.MoveTowards(transform.position, point.transform.position, speed * Time.deltaTime);
 		animation.wrapMode = WrapMode.Loop;
 		animation.Play("Walking");
@@ -100,7 +98,7 @@ public class Enemy : MonoBehaviour
 			animation.wrapMode = WrapMode.Loop;
 			animation.Play("Fire_standing");
 		}
-		if (die == expected)
+		if (die)
 		{
 			animation.wrapMode = WrapMode.Once;
 			animation.Play("Daying_on_back", PlayMode.StopAll);
@@ -114,9 +112,9 @@ public class Enemy : MonoBehaviour
 	{
 		// Fires only when the dot product is at least 0.9999, which means facing within about 0.8
 		// degrees, and the cooldown has passed.
-		if (!(direction < 0.9999f) && !(direction > 1f) && !(Time.time < nextShot))
+		if (direction >= 0.9999f && direction <= 1f && Time.time >= nextShot)
 		{
-			Instantiate(lazer_Pref, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+			Instantiate(lazer_Pref, transform.position, Quaternion.identity);
 			nextShot = Time.time + fireRate;
 		}
 	}

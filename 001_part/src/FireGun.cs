@@ -29,9 +29,9 @@ public class FireGun : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(!Input.GetButton("Fire1") || Time.time <= nextShot))
+		if (Input.GetButton("Fire1") && Time.time > nextShot)
 		{
-			GameObject gameObject = (GameObject)Instantiate(bulletfire, transform.position, transform.rotation);
+			Instantiate(bulletfire, transform.position, transform.rotation);
 			// With fireRate 1, a shot at 3.2 s blocks the next one until after 4.2 s.
 			nextShot = Time.time + fireRate;
 		}

@@ -82,16 +82,14 @@ HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
     }
     
     public void Update ()    {
-        // quit is compared against this true value, so a back-key press goes straight on to
-        // Application.Quit.
-        bool vip=true;
         // The back key reaches Unity as Escape and is checked only on Android.
         if(UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
     {
         if(UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape))
         {
+            // exitGame sets quit, so a back-key press goes straight on to Application.Quit.
             exitGame();
-            if(quit==vip)
+            if(quit)
             {
                 UnityEngine.Application.Quit();
             }

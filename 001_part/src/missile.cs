@@ -35,9 +35,8 @@ public class missile : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var hitInfo = default(RaycastHit);
-		Vector3 startPos;
-		startPos = transform.position;
+		RaycastHit hitInfo;
+		Vector3 startPos = transform.position;
 		// With nothing hit within range, the missile flies to the ray's far end.
 		contact = Camera.main.transform.position + Camera.main.transform.forward * range;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hitInfo, range))
@@ -45,8 +44,7 @@ public class missile : MonoBehaviour
 			contact = hitInfo.point;
 			Debug.DrawLine(startPos, (Vector3)contact, Color.yellow);
 		}
-		int lastIndex = 4;
-		for (int i = 0; i <= lastIndex; i++)
+		for (int i = 0; i < 5; i++)
 		{
 			// Slot i holds the object named enemy(i+1), which matches tag Etag[i] in the collision
 			// handler.
@@ -69,8 +67,7 @@ public class missile : MonoBehaviour
 			startexplosion();
 		}
 		GameObject hitObject = null;
-		int lastIndex = enemy.Length - 1;
-		for (int i = 0; i <= lastIndex; i++)
+		for (int i = 0; i < enemy.Length; i++)
 		{
 			if (collision.gameObject.tag == Etag[i])
 			{
@@ -83,8 +80,7 @@ public class missile : MonoBehaviour
 		{
 			return;
 		}
-		int lastFriendIndex = enemy.Length - 1;
-		for (int j = 0; j <= lastFriendIndex; j++)
+		for (int j = 0; j < enemy.Length; j++)
 		{
 			// A slot whose enemy was not found, or is gone, is passed over.
 			if (enemy[j] == null)
@@ -94,7 +90,7 @@ public class missile : MonoBehaviour
 			frndDistance = Vector3.Distance(hitObject.transform.position, enemy[j].transform.position);
 			Debug.Log("distance" + frndDistance);
 			// With frndrange 100, an enemy 80 units from the struck one is alerted.
-			if (!(frndDistance >= frndrange))
+			if (frndDistance < frndrange)
 			{
 				GameObject.Find("enemy" + (j + 1)).SendMessage("callRotate");
 			}
