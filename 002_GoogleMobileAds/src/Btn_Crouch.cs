@@ -84,9 +84,8 @@ public class Btn_Crouch : MonoBehaviour
 
     void OnChangeCharacterMotor(O_CharacterMotor motor)
     {
-        // Reference comparison via object; ignoring crouchMotor keeps previousMotor on the motor
-        // to return to when standing.
-        if((object)motor != (object)crouchMotor) { previousMotor = motor; }
+        // Ignoring crouchMotor keeps previousMotor on the motor to return to when standing.
+        if(motor != crouchMotor) { previousMotor = motor; }
     }
 
     void OnEnable()

@@ -14,15 +14,13 @@ public class GUI_Implementation : MonoBehaviour {
 	
 	////called before start
 	void Awake(){
-		GameObject currentGameObject = gameObject;
-		MeshFilter meshFilter = currentGameObject.GetComponent<MeshFilter>();
-		GUI_Implementation currentScript = currentGameObject.GetComponent<GUI_Implementation>();
+		MeshFilter meshFilter = GetComponent<MeshFilter>();
 		// Vertices go first because Unity rejects triangle indices beyond the current vertex
 		// count.
-		meshFilter.mesh.vertices = currentScript.points;
-		meshFilter.mesh.triangles = currentScript.triangles;
-		meshFilter.mesh.uv = currentScript.uvs;
-		meshFilter.mesh.normals = currentScript.normals;
+		meshFilter.mesh.vertices = points;
+		meshFilter.mesh.triangles = triangles;
+		meshFilter.mesh.uv = uvs;
+		meshFilter.mesh.normals = normals;
 	}
 	
 }

@@ -33,43 +33,43 @@ public class O_CrouchControl
             //Test if it is possible to uncrouch
             if (Physics.SphereCast(new Ray(playerObj.position, Vector3.up), contr.radius, contr.height) == false)
             {
-                this.ChangeVariables((float)unCrouchMainToPos, (float)unCrouchContrSizeTo);
+                this.ChangeVariables(unCrouchMainToPos, unCrouchContrSizeTo);
                 isCrouching = false;
             }
         }
         else //not crouching
         {
-            this.ChangeVariables((float)crouchMainToPos, (float)crouchContrSizeTo);
+            this.ChangeVariables(crouchMainToPos, crouchContrSizeTo);
             isCrouching = true;
         }
     }
 
     void ChangeVariables(float mainPos, float contrSize)
     {
-        mainToPos = (float)mainPos;
-        contrSizeTo = (float)contrSize;
+        mainToPos = mainPos;
+        contrSizeTo = contrSize;
     }
 
     public void UpdateCrouch()
     {
-            if (mainToPos != (float)mainObj.localPosition.y)
+            if (mainToPos != mainObj.localPosition.y)
             {
                 // SmoothStep is given the fixed t speed rather than a time value, so each call
                 // covers a set share of the remaining gap: at 0.5 a move from 0.5 to 0 goes 0.25,
                 // 0.125 and so on. x and z are forced to zero.
-                mainObj.localPosition = new Vector3(0.0f, (float)Mathf.SmoothStep((float)mainObj.localPosition.y, (float)mainToPos, (float)speed), 0.0f);
+                mainObj.localPosition = new Vector3(0.0f, Mathf.SmoothStep(mainObj.localPosition.y, mainToPos, speed), 0.0f);
             }
-            if (contr.height != (float)contrSizeTo)
+            if (contr.height != contrSizeTo)
             {
-                float calculateContr = (float)Mathf.SmoothStep((float)contr.height, (float)contrSizeTo, (float)speed);
+                float calculateContr = Mathf.SmoothStep(contr.height, contrSizeTo, speed);
                 // calculateFix is how much the height shrank this call, and playerObj is shifted
                 // by half of it in the opposite direction. For example, 2.0 to 1.5 gives 0.5 and
                 // moves the player down 0.25, while growing moves it up.
-                float calculateFix = (float)contr.height - (float)calculateContr;
-                contr.height = (float)calculateContr;
-                if ((float)calculateContr > 0.0f)
+                float calculateFix = contr.height - calculateContr;
+                contr.height = calculateContr;
+                if (calculateContr > 0.0f)
                 {
-                    playerObj.position = new Vector3(playerObj.position.x, (float)playerObj.position.y + (float)calculateFix / -2.0f, playerObj.position.z);
+                    playerObj.position = new Vector3(playerObj.position.x, playerObj.position.y + calculateFix / -2.0f, playerObj.position.z);
                 }
             }
    }

@@ -37,7 +37,7 @@ public class S_ObjectSpawner<T> where T : Component {
 				return spawnedObjs[obj.name].Next();
 			}
 			Debug.Log ("Wrong Type Called For; " + spawnedObjs[obj.name].obj.GetType() + " :converting now to; " + typeof(T));
-			return (T)spawnedObjs[obj.name].Next();
+			return spawnedObjs[obj.name].Next();
 		}else{
 			// For an unknown name, builds a one-copy pool, then recurses once and now takes the
 			// known-name branch.
@@ -138,7 +138,7 @@ public class S_ObjectSpawner<T, S> where T : Component where S: Component {
 				return spawnedObjs[obj.name].Next();
 			}
 			Debug.Log ("Wrong Type Called For; " + spawnedObjs[obj.name].obj.GetType() + " :converting now to; " + typeof(T));
-			return (T)spawnedObjs[obj.name].Next();
+			return spawnedObjs[obj.name].Next();
 		}else{
 			MakeList (obj, 1);
 			return ReturnObj(obj);
