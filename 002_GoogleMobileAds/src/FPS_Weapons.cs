@@ -47,7 +47,7 @@ public class FPS_Weapons : FPS_Root {
 				weaponList[currentWeaponIndex].HideWeapon();
 				currentWeaponIndex = i;
 			}//if
-		}//while
+		}//for
 	}//SwitchWeapon
 	
 	public static void SwitchWeapon (string name) {
@@ -56,7 +56,7 @@ public class FPS_Weapons : FPS_Root {
 				weaponList[currentWeaponIndex].HideWeapon();
 				currentWeaponIndex = i;
 			}//if
-		}//while
+		}//for
 	}//SwitchWeapon
 	
 	/// <summary>
@@ -82,7 +82,7 @@ public class FPS_Weapons : FPS_Root {
 				currentWeaponIndex = i;
 				FinishedHiding();
 			}//if
-		}//while
+		}//for
 		
 	}//ForceSwitchWeapon
 	

@@ -90,9 +90,9 @@ public class Gun_Regular : MonoBehaviour {
 		canFire = true;
 		// Moves at most one magazine's worth from the reserve. With 65 per magazine and 20 in
 		// reserve, 20 move over. The amount is added to what is left, so 10 left plus 65 gives 75.
-		int num = Mathf.Min(weaponInfo.bulletsPerMag, weaponInfo.bulletsTotal);
-		weaponInfo.bulletCounter += num;
-		weaponInfo.bulletsTotal -= num;
+		int bulletsToLoad = Mathf.Min(weaponInfo.bulletsPerMag, weaponInfo.bulletsTotal);
+		weaponInfo.bulletCounter += bulletsToLoad;
+		weaponInfo.bulletsTotal -= bulletsToLoad;
 		weaponInfo.ammoCountTxt.text = "Bullets: "+weaponInfo.bulletCounter+"/"+weaponInfo.bulletsTotal;
     }
 	

@@ -21,7 +21,7 @@ public class M_DespawnObj : MonoBehaviour {
 		}
 	}
 	public static void Despawn(GameObject obj, float time){
-		M_DespawnObj thingy = obj.AddComponent(typeof(M_DespawnObj)) as M_DespawnObj;
-		thingy.time = time;
+		M_DespawnObj despawner = obj.AddComponent(typeof(M_DespawnObj)) as M_DespawnObj;
+		despawner.time = time;
 	}
 }

@@ -234,7 +234,7 @@ public class M_GenericAgent : MonoBehaviour {
 	}
 	
 	
-	public virtual void InputKeybaordUp(string buttonName){
+	public virtual void InputKeyboardUp(string buttonName){
 		for(int i = 0; i < btnSetup.btnList.Count; i++){
 			btnSetup.btnList[i].KeyboardUpInfo(buttonName);
 		}
@@ -242,9 +242,9 @@ public class M_GenericAgent : MonoBehaviour {
 
 	
 	/* Event Functions */
-	public virtual void SwitchWeapon(int num){
+	public virtual void SwitchWeapon(int weaponNum){
 		if(OnSwitchWeapon != null)
-			OnSwitchWeapon(num);
+			OnSwitchWeapon(weaponNum);
 	}
 	
 	public virtual void DisableAgent(){

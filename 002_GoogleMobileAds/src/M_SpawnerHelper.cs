@@ -24,7 +24,7 @@ public class M_SpawnerHelper : MonoBehaviour {
 	/// <summary>
 	/// The load destroys the pooled copies, so clearing makes the next spawn build fresh pools.
 	/// </summary>
-	void OnLevelWasLoaded(int num){
+	void OnLevelWasLoaded(int level){
 		S_ObjectSpawner<Transform, M_GenericBullet>.ClearOutDictionary();
 		S_ObjectSpawner<Transform>.ClearOutDictionary();
 	}

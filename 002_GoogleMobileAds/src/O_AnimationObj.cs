@@ -16,7 +16,7 @@ public class O_AnimationObj {
 		}//for
 		for(i = 0; i < animationsBasedOnName.Count; i++) {
 			animationsBasedOnName[i].Init();
-		}//if
+		}//for
 	}//Init
 	
 	public void InputSpeed(float speed) {
@@ -48,7 +48,7 @@ public class O_AnimationObj {
 			}//if POST: Return is called, which exits the for loop & function.
 		}//for
 		return 0F;
-	}//NamedEvent
+	}//InputName
 	
 	[Serializable]
 	public class AnimationMovementObjs {
