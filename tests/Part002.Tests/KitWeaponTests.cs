@@ -1,4 +1,4 @@
-// The first-person kit's touch buttons, weapons, gun, bullets, pools and effect lifetimes (J18, J24-J28).
+// The first-person kit's touch buttons, weapons, gun, bullets, pools and effect lifetimes.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -139,7 +139,7 @@ public class KitWeaponTests : Scene
 		return p.transform;
 	}
 
-	[Fact] // J18
+	[Fact]
 	public void ATouchOnAButtonIsItsFingersUntilItEnds()
 	{
 		World();
@@ -177,7 +177,7 @@ public class KitWeaponTests : Scene
 		Assert.Equal("A down 1,A hold 1", string.Join(",", log));
 	}
 
-	[Fact] // J24
+	[Fact]
 	public void SwitchWeaponHidesTheGunAndShowsTheNextOnceHidden()
 	{
 		World();
@@ -235,7 +235,7 @@ public class KitWeaponTests : Scene
 		Assert.Equal("Rifle", FPS_Weapons.GetCurrentWeapon().name);
 	}
 
-	[Fact] // J25
+	[Fact]
 	public void FireButtonOrTouchShootsAPooledBulletWithAFlash()
 	{
 		World();
@@ -295,7 +295,7 @@ public class KitWeaponTests : Scene
 		Assert.Equal("Bullets: 3/0", hud.text); // the last 1 of the reserve added to 2 left
 	}
 
-	[Fact] // J26
+	[Fact]
 	public void RegularBulletMarksTheMatchedSurfaceDamagesPushesAndHides()
 	{
 		World();
@@ -336,7 +336,7 @@ public class KitWeaponTests : Scene
 		Assert.True(tracer.gameObject.activeSelf);
 	}
 
-	[Fact] // J27
+	[Fact]
 	public void TheSpawnerKeepsEachCopysCompUntilALoadClearsItThroughTheHelper()
 	{
 		Host.RegisterScene("Next", () => { });
@@ -383,7 +383,7 @@ public class KitWeaponTests : Scene
 		Assert.Same(first.GetComponent<M_Surface>(), pool.GetComponent());
 	}
 
-	[Fact] // J28
+	[Fact]
 	public void EffectsHideOrGoWhenTheirTimeSoundOrParticlesEnd()
 	{
 		GameObject mark = new GameObject("Mark"), puff = new GameObject("Puff"), shot = new GameObject("Shot"), flash = new GameObject("Flash");

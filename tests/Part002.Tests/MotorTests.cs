@@ -1,4 +1,4 @@
-// J19-J23, J29-J31: the first-person kit's agent, motor and buttons, joined as a scene holds them.
+// The first-person kit's agent, motor and buttons, joined as a scene holds them.
 using UnityEngine;
 using Xunit;
 

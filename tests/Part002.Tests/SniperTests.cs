@@ -1,4 +1,4 @@
-// Issue 3: part 002's sniper game (J13-J17, J38), built as its scenes join the scripts.
+// Part 002's sniper game and its banner-ad client, built as its scenes join the scripts.
 using System.Reflection;
 using GoogleMobileAds.Common;
 using UnityEngine;
@@ -71,7 +71,7 @@ public class SniperTests : Scene
 
 	bool Up(int slot) { return dummies[slot].animation.IsPlaying("DummyUp"); }
 
-	[Fact] // J13
+	[Fact]
 	public void MenuPlaysShowsControlsAndQuits()
 	{
 		Host.RegisterScene("Game", () => { });
@@ -87,7 +87,7 @@ public class SniperTests : Scene
 		Assert.Equal("Game", Application.loadedLevelName);
 	}
 
-	[Fact] // J14
+	[Fact]
 	public void SniperStartsAndHolesAnUntaggedSurface()
 	{
 		Host.RegisterScene("MainMenuPlay", () => { });
@@ -109,7 +109,7 @@ public class SniperTests : Scene
 		Assert.Equal("MainMenuPlay", Application.loadedLevelName);
 	}
 
-	[Fact] // J14 branches: enemy, hostage, an already shot target
+	[Fact] // enemy, hostage, an already shot target
 	public void ShotsCountEachTargetOnceAndStopItsRail()
 	{
 		Game();
@@ -128,7 +128,7 @@ public class SniperTests : Scene
 		Assert.Equal(0, dummies[0].transform.childCount); // tagged: no hole
 	}
 
-	[Fact] // J15
+	[Fact]
 	public void ShotTargetsStayDownWhenTheirBatchRises()
 	{
 		Game();
@@ -141,7 +141,7 @@ public class SniperTests : Scene
 		Assert.True(Up(2));
 	}
 
-	[Fact] // J16
+	[Fact]
 	public void BatchRaisesItsSlotsAndFreesTheRails()
 	{
 		Game();
@@ -157,7 +157,7 @@ public class SniperTests : Scene
 		Assert.All(new[] { dummies[2], dummies[3] }, d => Assert.InRange(d.transform.position.y, 0.4f, 0.6f));
 	}
 
-	[Fact] // J16 branch: batch order, one a frame
+	[Fact] // batch order, one a frame
 	public void SetBatchesRunInOrderOneAFrame()
 	{
 		Game();
@@ -169,7 +169,7 @@ public class SniperTests : Scene
 		Assert.True(Up(54));
 	}
 
-	[Fact] // J17
+	[Fact]
 	public void HudResetsRunsTheClockAndShowsKills()
 	{
 		data.enemiesKilled = 7;
@@ -184,7 +184,7 @@ public class SniperTests : Scene
 		Assert.Equal("0", hud.civil_killed.text);
 	}
 
-	[Fact] // J17 branch: the minute rollover
+	[Fact] // the minute rollover
 	public void ClockRollsSixtySecondsIntoAMinute()
 	{
 		Host.deltaTime = 1;
@@ -198,7 +198,7 @@ public class SniperTests : Scene
 		Assert.Equal(60f, data.gameTimer);
 	}
 
-	[Fact] // J17 branch: pause and resume
+	[Fact] // pause and resume
 	public void EscapePausesAndResumes()
 	{
 		Game();
@@ -219,7 +219,7 @@ public class SniperTests : Scene
 
 	class Listener : IAdListener { }
 
-	[Fact] // J38
+	[Fact]
 	public void AdFactoryGivesAnAndroidBannerWiredToTheListener()
 	{
 		Listener l = new Listener();
